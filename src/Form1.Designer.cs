@@ -528,7 +528,7 @@ namespace CSVViewer400
     
     public Form1(string defaultFile)
     {
-      Translate.OpenDictionary(Application.StartupPath + "\\CSVview.dic");      
+      Translate.OpenDictionary(System.IO.Path.Combine(Application.StartupPath, "CSVview.dic"));      
       AppName = Translate.Text(Application.ProductName);
       InitializeComponent(); 
       this.Show();
