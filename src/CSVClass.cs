@@ -94,8 +94,8 @@ namespace CSVViewer400
 
             bool success = true;
 
-            CSVPath = FilePath.Substring(0, FilePath.LastIndexOf(@"\") + 1);
-            CSVFilename = FilePath.Substring(FilePath.LastIndexOf(@"\") + 1);
+            CSVPath = FilePath.Substring(0, FilePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+            CSVFilename = FilePath.Substring(FilePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             try
             {
@@ -125,9 +125,9 @@ namespace CSVViewer400
 
                 bool DriverInfFound = false;
 
-                // The progress maximum is the line count including the header, matching
-                // LineCounter, which also counts the header.
-                BeginStatusStrip(ref status, Translate.Text("Loading..."), lines.Length);
+                // The progress maximum is what LineCounter reaches: the rows already there on
+                // append, plus the line count including the header.
+                BeginStatusStrip(ref status, Translate.Text("Loading..."), (Append ? grid.Rows.Count : 0) + lines.Length);
 
                 if (Append == false)
                 {
@@ -1108,15 +1108,15 @@ namespace CSVViewer400
         {
             string ViewerIniPath = "";
 
-            string DefaultIniPath = FilePath.Substring(0, FilePath.LastIndexOf(@"\")) + @"\viewer.ini";
+            string DefaultIniPath = FilePath.Substring(0, FilePath.LastIndexOf(Path.DirectorySeparatorChar)) + Path.DirectorySeparatorChar + "viewer.ini";
 
-            while (FilePath.Contains(@"\") == true)
+            while (FilePath.Contains(Path.DirectorySeparatorChar.ToString()) == true)
             {
-                FilePath = FilePath.Substring(0, FilePath.LastIndexOf(@"\"));
+                FilePath = FilePath.Substring(0, FilePath.LastIndexOf(Path.DirectorySeparatorChar));
 
-                if (File.Exists(FilePath + @"\viewer.ini") == true)
+                if (File.Exists(FilePath + Path.DirectorySeparatorChar + "viewer.ini") == true)
                 {
-                    ViewerIniPath = FilePath + @"\viewer.ini";
+                    ViewerIniPath = FilePath + Path.DirectorySeparatorChar + "viewer.ini";
                     break;
                 }
             }
@@ -1144,14 +1144,14 @@ namespace CSVViewer400
             string Line = "";
             DriverInfRecord DIR = null;
 
-            while (FilePath.Contains(@"\") == true)
+            while (FilePath.Contains(Path.DirectorySeparatorChar.ToString()) == true)
             {
-                FilePath = FilePath.Substring(0, FilePath.LastIndexOf(@"\"));
+                FilePath = FilePath.Substring(0, FilePath.LastIndexOf(Path.DirectorySeparatorChar));
 
-                if (File.Exists(FilePath + @"\driver.inf") == true)
+                if (File.Exists(FilePath + Path.DirectorySeparatorChar + "driver.inf") == true)
                 {
                     drivers = new ArrayList();
-                    sr = new StreamReader(FilePath + @"\driver.inf", Encoding.Default);
+                    sr = new StreamReader(FilePath + Path.DirectorySeparatorChar + "driver.inf", Encoding.Default);
 
                     int LineCounter = 0;
 

@@ -98,7 +98,7 @@ namespace CSVViewer400
       this.mnuAdvanced                        = new System.Windows.Forms.ToolStripMenuItem();
       this.mnuHelp                            = new System.Windows.Forms.ToolStripMenuItem();
       this.mnuAbout                           = new System.Windows.Forms.ToolStripMenuItem();
-      this.grid                               = new System.Windows.Forms.DataGridView();
+      this.grid                               = new SortCompareDataGridView();
       this.Status                             = new System.Windows.Forms.StatusStrip();
       this.staStatus                          = new System.Windows.Forms.ToolStripStatusLabel();
       this.staProgress                        = new System.Windows.Forms.ToolStripProgressBar();
@@ -619,8 +619,8 @@ namespace CSVViewer400
       dlg.FileName        = CSVClass.CSVPath + CSVClass.CSVFilename;
       if (dlg.ShowDialog() != DialogResult.Cancel)
       {
-        CSVClass.CSVPath     = dlg.FileName.Substring(0 , dlg.FileName.LastIndexOf("\\") + 1);
-        CSVClass.CSVFilename = dlg.FileName.Substring(dlg.FileName.LastIndexOf("\\") + 1);
+        CSVClass.CSVPath     = dlg.FileName.Substring(0 , dlg.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
+        CSVClass.CSVFilename = dlg.FileName.Substring(dlg.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
         this.Text            = AppName + " - " + CSVClass.CSVFilename;
         CSVClass.Save(ref grid,ref Status);
         UpdateStates();
