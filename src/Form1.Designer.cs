@@ -98,7 +98,7 @@ namespace CSVViewer400
       this.mnuAdvanced                        = new System.Windows.Forms.ToolStripMenuItem();
       this.mnuHelp                            = new System.Windows.Forms.ToolStripMenuItem();
       this.mnuAbout                           = new System.Windows.Forms.ToolStripMenuItem();
-      this.grid                               = new SortCompareDataGridView();
+      this.grid                               = new MonoDataGridView();
       this.Status                             = new System.Windows.Forms.StatusStrip();
       this.staStatus                          = new System.Windows.Forms.ToolStripStatusLabel();
       this.staProgress                        = new System.Windows.Forms.ToolStripProgressBar();

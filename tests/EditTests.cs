@@ -144,6 +144,8 @@ namespace CSVViewer400.Tests
         Assert.Equal(new[] { "Oslo", "Paris", "Rome" }, values);
         Assert.Equal(new[] { true, false, false, true }, grid.Rows.Cast<DataGridViewRow>().Select(row => row.Visible));
         Assert.Equal("City\n\n[FILTERED]", grid.Columns["CITY"].HeaderText);
+        grid.DrawToBitmap(new System.Drawing.Bitmap(grid.Width, grid.Height), grid.ClientRectangle);
+        Assert.True(grid.ColumnHeadersHeight >= 3 * grid.Font.Height);
 
         Viewer.WhenShown("frmFilter", filter =>
         {

@@ -6,10 +6,11 @@ using System.Windows.Forms;
 namespace CSVViewer400
 {
     /// <summary>
-    /// A DataGridView whose Sort(column, direction) raises SortCompare for each compared pair of
-    /// rows, as .NET's does; Mono's compares the cells itself and never raises it.
+    /// A DataGridView that does under Mono what .NET's does and Form1 counts on: Sort(column,
+    /// direction) raises SortCompare for each compared pair of rows, and a header shows every line
+    /// of its text, as Filter's "[FILTERED]" mark stands on the third.
     /// </summary>
-    public class SortCompareDataGridView : DataGridView, IComparer
+    public class MonoDataGridView : DataGridView, IComparer
     {
         private DataGridViewColumn SortColumn;
         private int[] Ranks;
@@ -51,6 +52,29 @@ namespace CSVViewer400
         public int Compare(object x, object y)
         {
             return Ranks[((DataGridViewRow)x).Index] - Ranks[((DataGridViewRow)y).Index];
+        }
+
+        /// <summary>
+        /// Mono neither regrows the headers when a HeaderText changes nor draws a header's text past
+        /// its first line; these two do both.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (ColumnCount > 0)
+                AutoResizeColumnHeadersHeight();
+            base.OnPaint(e);
+        }
+
+        protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+        {
+            base.OnCellPainting(e);
+            if (e.RowIndex == -1 && e.ColumnIndex >= 0 && !e.Handled)
+            {
+                e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
+                TextRenderer.DrawText(e.Graphics, (string)e.FormattedValue, e.CellStyle.Font, e.CellBounds,
+                    e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
+                e.Handled = true;
+            }
         }
     }
 }
