@@ -8,7 +8,7 @@ namespace CSVViewer400
     [STAThread]
     static void Main(string[] args)
     {
-      Application.Run(new Form1(args.Length > 0 ? args[0] : ""));
+      Application.Run(new Form1(args.Length > 0 ? System.IO.Path.GetFullPath(args[0]) : ""));
     }
   }
 }
