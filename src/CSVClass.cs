@@ -94,6 +94,8 @@ namespace CSVViewer400
 
             bool success = true;
 
+            StreamReader sr = null;
+
             CSVPath = FilePath.Substring(0, FilePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             CSVFilename = FilePath.Substring(FilePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
@@ -101,7 +103,7 @@ namespace CSVViewer400
             {
                 // The file is opened twice: once here for parsing and once by ReadAllLines, only
                 // to size the progress bar.
-                StreamReader sr = new StreamReader(FilePath, Encoding.Default);
+                sr = new StreamReader(FilePath, Encoding.Default);
 
                 string Line = "";
                 ArrayList newrecord = null;
@@ -393,9 +395,21 @@ namespace CSVViewer400
             }
             catch
             {
+                if (sr != null)
+                    sr.Close();
                 CSVPath = "";
                 CSVFilename = "";
                 success = false;
+                // A failed load leaves no file open: a new load's half-built grid is emptied and
+                // holds no changes, and the grid and status strip come back as after a load.
+                if (Append == false)
+                {
+                    grid.Columns.Clear();
+                    CSVChanged = false;
+                }
+                if (progress != null)
+                    EndStatusStrip();
+                grid.Visible = true;
             }
 
             return success;
@@ -608,7 +622,7 @@ namespace CSVViewer400
                 switch (diri.Type)
                 {
                     case "TEXT":
-                        Record += "\"" + HandleNullString(DataItem) + "\"";
+                        Record += "\"" + HandleNullString(DataItem).Replace("\"", "\"\"") + "\"";
                         break;
                     case "BOOLEAN":
                         // BOOLEAN is written as "-1" for true and an empty quoted field for false;
@@ -764,9 +778,9 @@ namespace CSVViewer400
                             {
                                 grid.CurrentCell = grid[ColumnCount, Row];
 
-                                // Only text box columns get an editing control whose selection can
-                                // be set to the matched substring.
-                                if (grid.Columns[ColumnCount].GetType().Name == "DataGridViewTextBoxColumn")
+                                // Only editable text box columns get an editing control whose
+                                // selection can be set to the matched substring.
+                                if (grid.Columns[ColumnCount].GetType().Name == "DataGridViewTextBoxColumn" && grid.CurrentCell.ReadOnly == false)
                                 {
                                     grid.BeginEdit(false);
                                     DataGridViewTextBoxEditingControl EditControl = (DataGridViewTextBoxEditingControl)grid.EditingControl;
@@ -1181,9 +1195,9 @@ namespace CSVViewer400
 
         /// <summary>
         /// Splits one CSV line on commas outside double quotes; quote characters toggle the
-        /// in-quotes state and are dropped, so a doubled quote inside a field disappears rather
-        /// than becoming one quote. Each field is trimmed. An empty line yields one empty field,
-        /// never an empty list, and a line ending in a comma yields a trailing empty field.
+        /// in-quotes state and are dropped, except that a doubled quote inside quotes becomes one
+        /// quote, as TEXT fields are saved. Each field is trimmed. An empty line yields one empty
+        /// field, never an empty list, and a line ending in a comma yields a trailing empty field.
         /// </summary>
         public static ArrayList SplitCSVLine(string Line)
         {
@@ -1200,7 +1214,10 @@ namespace CSVViewer400
                 switch (c)
                 {
                     case '"':
-                        InQuotes = !InQuotes;
+                        if (InQuotes == true && x + 1 < Line.Length && Line[x + 1] == '"')
+                            item += Line[++x].ToString();
+                        else
+                            InQuotes = !InQuotes;
                         break;
 
                     case ',':

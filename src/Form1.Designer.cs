@@ -654,6 +654,8 @@ namespace CSVViewer400
     
     void grid_KeyDown(object sender, KeyEventArgs e)
     {
+      if (grid.CurrentCell == null)
+        return;
       switch (e.KeyCode)
       {
         case Keys.Return :
@@ -736,7 +738,7 @@ namespace CSVViewer400
     {
       if (e.RowIndex == -1)
       {
-        if (e.ColumnIndex == -1)
+        if (e.ColumnIndex == -1 || grid.CurrentCell == null)
           return;
         else
           grid.CurrentCell = grid[e.ColumnIndex , grid.CurrentCell.RowIndex];
@@ -1023,6 +1025,9 @@ namespace CSVViewer400
       if (e.Control.GetType().Name == "DataGridViewTextBoxEditingControl")
       {
         DataGridViewTextBoxEditingControl tb = (DataGridViewTextBoxEditingControl)(e.Control);
+        tb.Tag         = new ValidateRecord(tb.Text, tb.SelectionStart, tb.SelectionLength);
+        tb.TextChanged -= new EventHandler(EditControlTextChanged);
+        tb.KeyPress    -= new KeyPressEventHandler(EditControlKeyPress);
         tb.TextChanged += new EventHandler(EditControlTextChanged);
         tb.KeyPress    += new KeyPressEventHandler(EditControlKeyPress);
       }
@@ -1201,12 +1206,12 @@ namespace CSVViewer400
             float1              = 0f;
             if ((row1.Cells[col].Value != null) && (row1.Cells[col].Value.ToString() != ""))
             {
-              float1 = System.Convert.ToSingle(row1.Cells[col].Value);
+              float.TryParse(row1.Cells[col].Value.ToString(), out float1);
             }
             float2              = 0f; 
             if ((row2.Cells[col].Value != null) && (row2.Cells[col].Value.ToString() != ""))
             {
-              float2 = System.Convert.ToSingle(row2.Cells[col].Value);
+              float.TryParse(row2.Cells[col].Value.ToString(), out float2);
             }
             
             if (float1 > float2)

@@ -68,6 +68,16 @@ namespace CSVViewer400.Tests
         viewer.Click("mnuFindAgain");
         Assert.Equal(new[] { "Find" }, captions);
         Assert.Equal(3, grid.CurrentCell.RowIndex);
+
+        // A match in a read-only DATE column is selected without editing.
+        grid.CurrentCell = grid[0, 0];
+        Viewer.WhenShown("frmFind", find =>
+        {
+          Viewer.Get<TextBox>(find, "txtValue").Text = "1991";
+          Viewer.Get<Button>(find, "btnOK").PerformClick();
+        });
+        viewer.Click("mnuFind");
+        Assert.Equal(new[] { 5, 1 }, new[] { grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex });
       }
     }
 
@@ -176,6 +186,12 @@ namespace CSVViewer400.Tests
         viewer.Grid.CurrentCell = viewer.Grid["NAME", 0];
         viewer.Click("popupQuickSort");
         Assert.Equal(new[] { "", "Adams", "Brown", "Jones", "Smith" }, viewer.Column("NAME"));
+
+        // Text that is no number sorts as zero.
+        viewer.Grid["COUNT", 0].Value = "x";
+        viewer.Grid.CurrentCell = viewer.Grid["COUNT", 0];
+        viewer.Click("mnuQuickSort");
+        Assert.Equal(new[] { "x", "9", "9", "10", "100" }, viewer.Column("COUNT"));
       }
     }
 
@@ -233,6 +249,14 @@ namespace CSVViewer400.Tests
         Viewer.Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Space));
         Assert.Equal(CSVClass.FormatTime(new DateTime(1, 1, 1, 17, 5, 9)), grid["START", 2].Value);
       }
+
+      // A file with no records has no current cell to click or open.
+      using (Viewer viewer = new Viewer(Viewer.WriteCsv(Viewer.MakeFolder(), "empty.csv", new string[0])))
+      {
+        Viewer.Call(viewer.Form, "grid_CellClick", viewer.Grid, new DataGridViewCellEventArgs(5, -1));
+        Viewer.Call(viewer.Grid, "OnKeyDown", new KeyEventArgs(Keys.Return));
+        Assert.Null(viewer.Grid.CurrentCell);
+      }
     }
 
     [Fact]
@@ -250,6 +274,12 @@ namespace CSVViewer400.Tests
           Assert.Equal(box.Text, Type(box, 'x'));
           grid.EndEdit();
         }
+
+        // A change with no key press before it, as the Delete key makes, is undone too.
+        grid.CurrentCell = grid["COUNT", 0];
+        grid.BeginEdit(false);
+        grid.EditingControl.Text = "00";
+        Assert.Equal("100", grid.EditingControl.Text);
       }
     }
 

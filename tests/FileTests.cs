@@ -89,6 +89,7 @@ namespace CSVViewer400.Tests
       {
         viewer.Grid["CITY", 1].Value = "";
         viewer.Grid["ACTIVE", 2].Value = false;
+        viewer.Grid["NAME", 3].Value = "5\" disk, big";
         viewer.Click("mnuSave");
 
         string[] lines = File.ReadAllLines(Path.Combine(viewer.Folder, "people.csv"));
@@ -96,6 +97,7 @@ namespace CSVViewer400.Tests
         Assert.Equal(Viewer.People[0], lines[1]);
         Assert.Equal("\"Jones\",\"\",\"\",9,65.25,\"19910215\",\"09:00:00\",\"second\"", lines[2]);
         Assert.Equal("\"Brown\",\"\",3,10,80,\"20000101\",\"14:15:00\",\"third\"", lines[3]);
+        Assert.Equal(new[] { "5\" disk, big", "", "2", "9" }, CSVClass.SplitCSVLine(lines[4]).Cast<string>().Take(4));
         Assert.Contains("\"NOTE\",\"False\",\"\"", File.ReadAllLines(Path.Combine(viewer.Folder, "viewer.ini")));
         Assert.False(CSVClass.CSVChanged);
       }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace CSVViewer400.Tests
@@ -10,7 +11,7 @@ namespace CSVViewer400.Tests
     public void SplitCSVLineKeepsQuotedCommasAndTrimsFields()
     {
       Assert.Equal(new[] { "a, b", "c", "" }, CSVClass.SplitCSVLine("\"a, b\" , c,").Cast<string>());
-      Assert.Equal(new[] { "say hi" }, CSVClass.SplitCSVLine("\"say \"\"hi\"\"\"").Cast<string>());
+      Assert.Equal(new[] { "say \"hi\", twice", "x" }, CSVClass.SplitCSVLine("\"say \"\"hi\"\", twice\",x").Cast<string>());
       Assert.Equal(new[] { "" }, CSVClass.SplitCSVLine("").Cast<string>());
     }
 
@@ -22,7 +23,10 @@ namespace CSVViewer400.Tests
       {
         Assert.Equal("CSV Viewer", viewer.Form.Text);
         Assert.Equal("", CSVClass.CSVFilename);
-        Assert.False(viewer.Grid.Visible);
+        Assert.True(viewer.Grid.Visible);
+        Assert.Equal(0, viewer.Grid.Columns.Count);
+        Assert.False(CSVClass.CSVChanged);
+        Assert.False(Viewer.Get<ToolStripProgressBar>(viewer.Form, "staProgress").Visible);
       }
     }
   }
