@@ -594,7 +594,7 @@ namespace CSVViewer400
         {
             DriverInfRecord diri = null;
             object DataItem = null;
-            string ZIntValue = "";
+            string NumberValue = "";
             string ComboSelected = "";
 
             string Record = "";
@@ -661,29 +661,29 @@ namespace CSVViewer400
                         }
                         else
                         {
-                            ZIntValue = HandleNullString(DataItem);
-                            if (ZIntValue == "")
-                                ZIntValue = "\"\"";
-                            Record += ZIntValue;
+                            NumberValue = HandleNullString(DataItem);
+                            if (NumberValue == "")
+                                NumberValue = "\"\"";
+                            Record += NumberValue;
                         }
                         break;
                     case "INTEGER":
-                        ZIntValue = HandleNullString(DataItem);
-                        if (ZIntValue == "")
-                            ZIntValue = "\"\"";
-                        Record += ZIntValue;
+                        NumberValue = HandleNullString(DataItem);
+                        if (NumberValue == "")
+                            NumberValue = "\"\"";
+                        Record += NumberValue;
                         break;
                     case "LONG":
-                        ZIntValue = HandleNullString(DataItem);
-                        if (ZIntValue == "")
-                            ZIntValue = "\"\"";
-                        Record += ZIntValue;
+                        NumberValue = HandleNullString(DataItem);
+                        if (NumberValue == "")
+                            NumberValue = "\"\"";
+                        Record += NumberValue;
                         break;
                     case "SINGLE":
-                        ZIntValue = HandleNullString(DataItem);
-                        if (ZIntValue == "")
-                            ZIntValue = "\"\"";
-                        Record += ZIntValue;
+                        NumberValue = HandleNullString(DataItem);
+                        if (NumberValue == "")
+                            NumberValue = "\"\"";
+                        Record += NumberValue;
                         break;
                     case "DATE":
                         string strdate = "";
@@ -1156,7 +1156,7 @@ namespace CSVViewer400
             ArrayList AL = null;
 
             string Line = "";
-            DriverInfRecord DIR = null;
+            DriverInfRecord diri = null;
 
             while (FilePath.Contains(Path.DirectorySeparatorChar.ToString()) == true)
             {
@@ -1177,8 +1177,8 @@ namespace CSVViewer400
                         if (LineCounter > 0) //Skip the first header record.
                         {
                             AL = SplitCSVLine(Line);
-                            DIR = new DriverInfRecord(AL);
-                            drivers.Add(DIR);
+                            diri = new DriverInfRecord(AL);
+                            drivers.Add(diri);
                         }
 
                         LineCounter++;
